@@ -77,7 +77,7 @@ public static class Scenes {
 		return new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
 	}
 
-	// What the last GUI pass drew of this kind in this style, first first.
+	// What the last GUI pass drew of this kind in this style, in drawing order.
 	public static Drawn[] Seen(string kind, GUIStyle style) {
 		return Engine.drawn.Where(d => d.kind == kind && d.style == style).ToArray();
 	}
