@@ -109,6 +109,7 @@ public class LevelManag : MonoBehaviour {
 				if (GUI.Button(new Rect(Screen.width-100, 0, 100, 100), " ", gameSkin.customStyles[1])) { // EXIT
 					audioManager.button_2.Play();
 					audioManager.wind.Stop();
+					Time.timeScale = 1;
 					Application.LoadLevel("SinglePlayerMenu");
 				}
 			}

@@ -158,6 +158,7 @@ public class GameTests {
 
 		Scenes.ClickOn(skin.customStyles[1]);
 		Assert.Equal("SinglePlayerMenu", Application.loadedLevelName);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
