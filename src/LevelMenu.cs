@@ -70,9 +70,9 @@ public class LevelMenu : MonoBehaviour {
 		// once the fade completes.
 		if(currentWorld == 0){
 			if(dia.color.a != 1){
-				// Advances by the fixed step every rendered frame, so the fade speed depends on
-				// the frame rate.
-				tiempo += Time.fixedDeltaTime; // ESTO ES EXACTAMENTE IGUAL A TIME.TIME ES DELTATIME PERO INDEPENDIENTE DEL FRAMERATE DEL RENDER. 
+				// Advances by the frame's time, so the fade speed follows real time and not the
+				// frame rate.
+				tiempo += Time.deltaTime;
 
 			// Mathf.Lerp clamps its factor to 0..1, so curve values outside that range cannot push
 			// alpha past fully shown or hidden.
@@ -118,7 +118,7 @@ public class LevelMenu : MonoBehaviour {
 			
 			if(lastWorld == 0){
 			
-			tiempo += Time.fixedDeltaTime; // ESTO ES EXACTAMENTE IGUAL A TIME.TIME ES DELTATIME PERO INDEPENDIENTE DEL FRAMERATE DEL RENDER. 
+			tiempo += Time.deltaTime;
 
 			
 				var	a = Mathf.Lerp(0, 1, curva.Evaluate(tiempo));
@@ -150,7 +150,7 @@ public class LevelMenu : MonoBehaviour {
 		if(currentWorld == 1 && lastWorld == 2){
 			listPosition = Mathf.Lerp(listPosition, -Screen.width + arrowWidth, curva.Evaluate(tiempo));
 			if(lastWorld == 2){
-			tiempo += Time.fixedDeltaTime; // ESTO ES EXACTAMENTE IGUAL A TIME.TIME ES DELTATIME PERO INDEPENDIENTE DEL FRAMERATE DEL RENDER. 
+			tiempo += Time.deltaTime;
 
 			
 				var	a = Mathf.Lerp(0, 1, curva.Evaluate(tiempo));
@@ -184,7 +184,7 @@ public class LevelMenu : MonoBehaviour {
 		if(currentWorld == 2 && lastWorld == 1){
 			listPosition = Mathf.Lerp(listPosition, -Screen.width * 2 + arrowWidth, curva.Evaluate(tiempo));
 			if(lastWorld == 1){
-			tiempo += Time.fixedDeltaTime; // ESTO ES EXACTAMENTE IGUAL A TIME.TIME ES DELTATIME PERO INDEPENDIENTE DEL FRAMERATE DEL RENDER. 
+			tiempo += Time.deltaTime;
 
 			
 				var	a = Mathf.Lerp(1, 0, curva.Evaluate(tiempo));
@@ -215,7 +215,7 @@ public class LevelMenu : MonoBehaviour {
 		if(currentWorld == 2 && lastWorld == 3){
 			listPosition = Mathf.Lerp(listPosition, -Screen.width * 2 + arrowWidth, curva.Evaluate(tiempo));
 			if(lastWorld == 3){
-			tiempo += Time.fixedDeltaTime; // ESTO ES EXACTAMENTE IGUAL A TIME.TIME ES DELTATIME PERO INDEPENDIENTE DEL FRAMERATE DEL RENDER. 
+			tiempo += Time.deltaTime;
 
 			
 				var	a = 0;
@@ -248,7 +248,7 @@ public class LevelMenu : MonoBehaviour {
 		// World 3 is reached only from world 2, so no lastWorld check is needed.
 		if(currentWorld == 3){
 			
-			tiempo += Time.fixedDeltaTime; // ESTO ES EXACTAMENTE IGUAL A TIME.TIME ES DELTATIME PERO INDEPENDIENTE DEL FRAMERATE DEL RENDER. 
+			tiempo += Time.deltaTime;
 
 			
 				var	a = Mathf.Lerp(1, 0, curva.Evaluate(tiempo));

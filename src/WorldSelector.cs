@@ -52,9 +52,9 @@ public class WorldSelector : MonoBehaviour {
         if(currentWorld == 0)
         if(dia.color.a != 1)
         {
-            // Advances by the fixed step once per rendered frame, so the fade speed depends on
-            // frame rate and not on real time.
-            tiempo += Time.fixedDeltaTime;
+            // Advances by the frame's time, so the fade speed follows real time and not the
+            // frame rate.
+            tiempo += Time.deltaTime;
             // The curve output is used as the lerp factor. A curve that reaches 1 finishes the
             // fade, and values past 1 are clamped by Mathf.Lerp.
             float tempAlpha = Mathf.Lerp(0, 1, curva.Evaluate(tiempo));
@@ -95,7 +95,7 @@ public class WorldSelector : MonoBehaviour {
 
             if(lastWorld == 0)
             {
-                tiempo += Time.fixedDeltaTime;
+                tiempo += Time.deltaTime;
                 float tempAlpha = Mathf.Lerp(0, 1, curva.Evaluate(tiempo));
                 Color tempColor = tarde.color;
                 tempColor.a = tempAlpha;
@@ -127,7 +127,7 @@ public class WorldSelector : MonoBehaviour {
             listPosition = Mathf.Lerp(listPosition, -Screen.width + arrowWidth, curva.Evaluate(tiempo));
             if (lastWorld == 2)
             {
-                tiempo += Time.fixedDeltaTime;
+                tiempo += Time.deltaTime;
                 float tempAlpha = Mathf.Lerp(0, 1, curva.Evaluate(tiempo));
                 Color tempColor = tarde.color;
                 tempColor.a = tempAlpha;
@@ -160,7 +160,7 @@ public class WorldSelector : MonoBehaviour {
             listPosition = Mathf.Lerp(listPosition, -Screen.width * 2 + arrowWidth, curva.Evaluate(tiempo));
             if (lastWorld == 1)
             {
-                tiempo += Time.fixedDeltaTime;
+                tiempo += Time.deltaTime;
                 float tempAlpha = Mathf.Lerp(1, 0, curva.Evaluate(tiempo));
                 Color tempColor = tarde.color;
                 tempColor.a = tempAlpha;
@@ -192,7 +192,7 @@ public class WorldSelector : MonoBehaviour {
             listPosition = Mathf.Lerp(listPosition, -Screen.width * 2 + arrowWidth, curva.Evaluate(tiempo));
             if (lastWorld == 3)
             {
-                tiempo += Time.fixedDeltaTime;
+                tiempo += Time.deltaTime;
                 float tempAlpha = 0;
                 Color tempColor = tarde.color;
                 tempColor.a = tempAlpha;
@@ -221,7 +221,7 @@ public class WorldSelector : MonoBehaviour {
 
         if (currentWorld == 3)
         {
-			tiempo += Time.fixedDeltaTime;
+			tiempo += Time.deltaTime;
 			float tempAlpha = Mathf.Lerp(1,0,curva.Evaluate(tiempo));
 			Color tempColor = noche.color;
 			tempColor.a = tempAlpha;
