@@ -255,11 +255,10 @@ public class WorldSelector : MonoBehaviour {
 	
 	void OnGUI () {
 		
-		// Despite its name this holds both the width and the height of the back button, each 15%
-		// of the screen.
-		Vector2 buttonWidth = new Vector2(Screen.width*0.15f,Screen.height*0.15f);
+		// Width and height of the back button, each 15% of the screen.
+		Vector2 buttonSize = new Vector2(Screen.width*0.15f,Screen.height*0.15f);
 		
-		if(GUI.Button(new Rect(Screen.width/1.2f-buttonWidth.x/7.9f,Screen.height*0.8f,buttonWidth.x,buttonWidth.y)," ",estilo.customStyles[6]))
+		if(GUI.Button(new Rect(Screen.width/1.2f-buttonSize.x/7.9f,Screen.height*0.8f,buttonSize.x,buttonSize.y)," ",estilo.customStyles[6]))
 		{
 			// The sound starts before the load, so it may be cut off when the scene changes.
 			audioManager.button_2.Play();
