@@ -288,8 +288,8 @@ public class WorldSelector : MonoBehaviour {
 		float buttonWidthM = (Screen.width-(arrowWidth*2))/3;
 		
 		// Index of the first level-button style. Each level adds 1, so world i uses customStyles
-		// 11+4i to 14+4i. For example, world 2 uses 19 to 22.
-		int n = 11;
+		// 11+5i to 15+5i. For example, world 2 uses 21 to 25.
+		int estilo_index = 11;
 		
 		// The outer group is worlds screens wide and shifted by listPosition. Each inner group
 		// places world i one screen width further right.
@@ -299,12 +299,12 @@ public class WorldSelector : MonoBehaviour {
 		{
 			// Level index within the world. It is bumped after each level, so the scene names and
 			// score keys below use its current value.
-			int o = 0;
+			int level = 0;
 			
 			GUI.BeginGroup(new Rect(Screen.width*i,0,Screen.width,Screen.height));
 			
 			// Level 0 of every world is always playable.
-			if(GUI.Button(new Rect(0,Screen.height/2 - buttonWidthM,buttonWidthM,buttonWidthM)," ",estilo.customStyles[n]))
+			if(GUI.Button(new Rect(0,Screen.height/2 - buttonWidthM,buttonWidthM,buttonWidthM)," ",estilo.customStyles[estilo_index]))
 			{
 				loadingBackground.SetActive(true);
 				
@@ -312,42 +312,42 @@ public class WorldSelector : MonoBehaviour {
 				// while the scene loads.
 				this.enabled = false;	
 				
-				// Scene names follow "world_<i>_level_<o>", for example "world_1_level_2".
-				Application.LoadLevel("world_"+ i + "_level_" + o);
+				// Scene names follow "world_<i>_level_<level>", for example "world_1_level_2".
+				Application.LoadLevel("world_"+ i + "_level_" + level);
 			}
 			// PlayerPrefs.GetInt returns 0 for a missing key, so unplayed levels show 0.
-			GUI.Label(new Rect(0,Screen.height*0.44f,buttonWidthM,50),PlayerPrefs.GetInt("world_"+ i + "_level_" + o + "_puntuation").ToString(),estilo.customStyles[38]);
+			GUI.Label(new Rect(0,Screen.height*0.44f,buttonWidthM,50),PlayerPrefs.GetInt("world_"+ i + "_level_" + level + "_puntuation").ToString(),estilo.customStyles[38]);
 			
 			// The star overlays are drawn in the same rect as the button and stack up: 3000 gives
 			// one star, 6000 two and 9000 three.
-			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + o + "_puntuation") >= 3000)
+			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + level + "_puntuation") >= 3000)
 				GUI.Label(new Rect(0,Screen.height/2 - buttonWidthM,buttonWidthM,buttonWidthM)," ",estilo.customStyles[31]);
-			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + o + "_puntuation") >= 6000)
+			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + level + "_puntuation") >= 6000)
 				GUI.Label(new Rect(0,Screen.height/2 - buttonWidthM,buttonWidthM,buttonWidthM)," ",estilo.customStyles[32]);
-			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + o + "_puntuation") >= 9000)
+			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + level + "_puntuation") >= 9000)
 				GUI.Label(new Rect(0,Screen.height/2 - buttonWidthM,buttonWidthM,buttonWidthM)," ",estilo.customStyles[33]);
 			
-			n++;
-			o++;
+			estilo_index++;
+			level++;
 			
 			// The key names the previous level explicitly. A level unlocks only when the level
 			// before it has at least 3000 points.
 			if(PlayerPrefs.GetInt("world_"+ i + "_level_0_puntuation") >= 3000)
 			{
-				if(GUI.Button(new Rect(buttonWidthM,Screen.height/2 - buttonWidthM,buttonWidthM,buttonWidthM)," ",estilo.customStyles[n]))
+				if(GUI.Button(new Rect(buttonWidthM,Screen.height/2 - buttonWidthM,buttonWidthM,buttonWidthM)," ",estilo.customStyles[estilo_index]))
 				{
 					loadingBackground.SetActive(true);
 					
 					this.enabled = false;
-					Application.LoadLevel("world_"+ i + "_level_" + o);
+					Application.LoadLevel("world_"+ i + "_level_" + level);
 				}
-				GUI.Label(new Rect(buttonWidthM,Screen.height*0.44f,buttonWidthM,50),PlayerPrefs.GetInt("world_"+ i + "_level_" + o + "_puntuation").ToString(),estilo.customStyles[38]);
+				GUI.Label(new Rect(buttonWidthM,Screen.height*0.44f,buttonWidthM,50),PlayerPrefs.GetInt("world_"+ i + "_level_" + level + "_puntuation").ToString(),estilo.customStyles[38]);
 			}
 			else
 			{
 				// A locked level still shows its artwork, drawn as a label so it cannot be
 				// clicked, with the padlock on top.
-				GUI.Label(new Rect(buttonWidthM,Screen.height/2 - buttonWidthM,buttonWidthM,buttonWidthM)," ",estilo.customStyles[n]);
+				GUI.Label(new Rect(buttonWidthM,Screen.height/2 - buttonWidthM,buttonWidthM,buttonWidthM)," ",estilo.customStyles[estilo_index]);
 				// The padlock is half the button size, offset by a quarter, so it sits centred on
 				// the button.
 				GUI.Label(new Rect(buttonWidthM+(buttonWidthM*0.25f),Screen.height/2 - buttonWidthM + (buttonWidthM*0.25f),buttonWidthM/2,buttonWidthM/2)," ",estilo.GetStyle("Candado"));
@@ -355,103 +355,103 @@ public class WorldSelector : MonoBehaviour {
 			
 			// Stars are drawn whether or not the level is locked, because they depend only on this
 			// level's own score.
-			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + o + "_puntuation") >= 3000)
+			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + level + "_puntuation") >= 3000)
 				GUI.Label(new Rect(buttonWidthM,Screen.height/2 - buttonWidthM,buttonWidthM,buttonWidthM)," ",estilo.customStyles[31]);
-			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + o + "_puntuation") >= 6000)
+			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + level + "_puntuation") >= 6000)
 				GUI.Label(new Rect(buttonWidthM,Screen.height/2 - buttonWidthM,buttonWidthM,buttonWidthM)," ",estilo.customStyles[32]);
-			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + o + "_puntuation") >= 9000)
+			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + level + "_puntuation") >= 9000)
 				GUI.Label(new Rect(buttonWidthM,Screen.height/2 - buttonWidthM,buttonWidthM,buttonWidthM)," ",estilo.customStyles[33]);
 			
-			n++
-			;o++;
+			estilo_index++;
+			level++;
 			
 			if(PlayerPrefs.GetInt("world_"+ i + "_level_1_puntuation") >= 3000)
 			{
-				if(GUI.Button(new Rect(buttonWidthM*2,Screen.height/2 - buttonWidthM,buttonWidthM,buttonWidthM)," ",estilo.customStyles[n]))
+				if(GUI.Button(new Rect(buttonWidthM*2,Screen.height/2 - buttonWidthM,buttonWidthM,buttonWidthM)," ",estilo.customStyles[estilo_index]))
 				{
 					loadingBackground.SetActive(true);
 					
 					this.enabled = false;
 					
-					Application.LoadLevel("world_"+ i + "_level_" + o);
+					Application.LoadLevel("world_"+ i + "_level_" + level);
 				}
-				GUI.Label(new Rect(buttonWidthM*2,Screen.height*0.44f,buttonWidthM,50),PlayerPrefs.GetInt("world_"+ i + "_level_" + o + "_puntuation").ToString(),estilo.customStyles[38]);
+				GUI.Label(new Rect(buttonWidthM*2,Screen.height*0.44f,buttonWidthM,50),PlayerPrefs.GetInt("world_"+ i + "_level_" + level + "_puntuation").ToString(),estilo.customStyles[38]);
 			}
 			else
 			{
-				GUI.Label(new Rect(buttonWidthM*2,Screen.height/2 - buttonWidthM,buttonWidthM,buttonWidthM)," ",estilo.customStyles[n]);
+				GUI.Label(new Rect(buttonWidthM*2,Screen.height/2 - buttonWidthM,buttonWidthM,buttonWidthM)," ",estilo.customStyles[estilo_index]);
 				GUI.Label(new Rect((buttonWidthM*2)+(buttonWidthM*0.25f),Screen.height/2 - buttonWidthM + (buttonWidthM*0.25f),buttonWidthM/2,buttonWidthM/2)," ",estilo.GetStyle("Candado"));
 			}
 			
-			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + o + "_puntuation") >= 3000)
+			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + level + "_puntuation") >= 3000)
 				GUI.Label(new Rect(buttonWidthM*2,Screen.height/2 - buttonWidthM,buttonWidthM,buttonWidthM)," ",estilo.customStyles[31]);
-			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + o + "_puntuation") >= 6000)
+			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + level + "_puntuation") >= 6000)
 				GUI.Label(new Rect(buttonWidthM*2,Screen.height/2 - buttonWidthM,buttonWidthM,buttonWidthM)," ",estilo.customStyles[32]);
-			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + o + "_puntuation") >= 9000)
+			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + level + "_puntuation") >= 9000)
 				GUI.Label(new Rect(buttonWidthM*2,Screen.height/2 - buttonWidthM,buttonWidthM,buttonWidthM)," ",estilo.customStyles[33]);
 			
-			n++;
-			o++;
+			estilo_index++;
+			level++;
 			
 			if(PlayerPrefs.GetInt("world_"+ i + "_level_2_puntuation") >= 3000)
 			{
 				// Levels 2 and 3 form a second row below the middle of the screen, shifted half a
 				// button right.
-				if(GUI.Button(new Rect(buttonWidthM/2,Screen.height/2,buttonWidthM,buttonWidthM)," ",estilo.customStyles[n]))
+				if(GUI.Button(new Rect(buttonWidthM/2,Screen.height/2,buttonWidthM,buttonWidthM)," ",estilo.customStyles[estilo_index]))
 				{
 					loadingBackground.SetActive(true);
 					
 					this.enabled = false;
 					
-					Application.LoadLevel("world_"+ i + "_level_" + o);
+					Application.LoadLevel("world_"+ i + "_level_" + level);
 				}
 				// The score sits at 88% of the height, under the second row. The first row's
 				// scores sit at 44%.
-				GUI.Label(new Rect(buttonWidthM/2,Screen.height*0.88f,buttonWidthM,50),PlayerPrefs.GetInt("world_"+ i + "_level_" + o + "_puntuation").ToString(),estilo.customStyles[38]);
+				GUI.Label(new Rect(buttonWidthM/2,Screen.height*0.88f,buttonWidthM,50),PlayerPrefs.GetInt("world_"+ i + "_level_" + level + "_puntuation").ToString(),estilo.customStyles[38]);
 			}
 			else
 			{
-				GUI.Label(new Rect(buttonWidthM/2,Screen.height/2,buttonWidthM,buttonWidthM)," ",estilo.customStyles[n]);
+				GUI.Label(new Rect(buttonWidthM/2,Screen.height/2,buttonWidthM,buttonWidthM)," ",estilo.customStyles[estilo_index]);
 				GUI.Label(new Rect(buttonWidthM/2+(buttonWidthM*0.25f),Screen.height/2 + (buttonWidthM*0.25f),buttonWidthM/2,buttonWidthM/2)," ",estilo.GetStyle("Candado"));
 			}
 			
-			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + o + "_puntuation") >= 3000)
+			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + level + "_puntuation") >= 3000)
 				GUI.Label(new Rect(buttonWidthM/2,Screen.height/2,buttonWidthM,buttonWidthM)," ",estilo.customStyles[31]);
-			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + o + "_puntuation") >= 6000)
+			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + level + "_puntuation") >= 6000)
 				GUI.Label(new Rect(buttonWidthM/2,Screen.height/2,buttonWidthM,buttonWidthM)," ",estilo.customStyles[32]);
-			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + o + "_puntuation") >= 9000)
+			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + level + "_puntuation") >= 9000)
 				GUI.Label(new Rect(buttonWidthM/2,Screen.height/2,buttonWidthM,buttonWidthM)," ",estilo.customStyles[33]);
 			
-			n++;
-			o++;
+			estilo_index++;
+			level++;
 			
 			if(PlayerPrefs.GetInt("world_"+ i + "_level_3_puntuation") >= 3000)
 			{
-				if(GUI.Button(new Rect(buttonWidthM+buttonWidthM/2,Screen.height/2,buttonWidthM,buttonWidthM)," ",estilo.customStyles[n]))
+				if(GUI.Button(new Rect(buttonWidthM+buttonWidthM/2,Screen.height/2,buttonWidthM,buttonWidthM)," ",estilo.customStyles[estilo_index]))
 				{
 					loadingBackground.SetActive(true);
 					
 					this.enabled = false;
 					
-					Application.LoadLevel("world_"+ i + "_level_" + o);
+					Application.LoadLevel("world_"+ i + "_level_" + level);
 				}
-				GUI.Label(new Rect(buttonWidthM+buttonWidthM/2,Screen.height*0.88f,buttonWidthM,50),PlayerPrefs.GetInt("world_"+ i + "_level_" + o + "_puntuation").ToString(),estilo.customStyles[38]);
+				GUI.Label(new Rect(buttonWidthM+buttonWidthM/2,Screen.height*0.88f,buttonWidthM,50),PlayerPrefs.GetInt("world_"+ i + "_level_" + level + "_puntuation").ToString(),estilo.customStyles[38]);
 			}
 			else
 			{
-				GUI.Label(new Rect(buttonWidthM+buttonWidthM/2,Screen.height/2,buttonWidthM,buttonWidthM)," ",estilo.customStyles[n]);
+				GUI.Label(new Rect(buttonWidthM+buttonWidthM/2,Screen.height/2,buttonWidthM,buttonWidthM)," ",estilo.customStyles[estilo_index]);
 				GUI.Label(new Rect(buttonWidthM+buttonWidthM/2+(buttonWidthM*0.25f),Screen.height/2 + (buttonWidthM*0.25f),buttonWidthM/2,buttonWidthM/2)," ",estilo.GetStyle("Candado"));
 			}
 			
-			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + o + "_puntuation") >= 3000)
+			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + level + "_puntuation") >= 3000)
 				GUI.Label(new Rect(buttonWidthM+buttonWidthM/2,Screen.height/2,buttonWidthM,buttonWidthM)," ",estilo.customStyles[31]);
-			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + o + "_puntuation") >= 6000)
+			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + level + "_puntuation") >= 6000)
 				GUI.Label(new Rect(buttonWidthM+buttonWidthM/2,Screen.height/2,buttonWidthM,buttonWidthM)," ",estilo.customStyles[32]);
-			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + o + "_puntuation") >= 9000)
+			if(PlayerPrefs.GetInt("world_"+ i + "_level_" + level + "_puntuation") >= 9000)
 				GUI.Label(new Rect(buttonWidthM+buttonWidthM/2,Screen.height/2,buttonWidthM,buttonWidthM)," ",estilo.customStyles[33]);
 			
-			n++;
-			o++;
+			estilo_index++;
+			level++;
 			
 			GUI.EndGroup();
 		} 
