@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Drives the level-select screen: arrows move between four worlds, Update slides the list and
-/// cross-fades the backgrounds, and OnGUI draws each world's four level buttons with saved scores
+/// cross-fades the backgrounds, and OnGUI draws each world's five level buttons with saved scores
 /// and stars.
 /// </summary>
 public class LevelMenu : MonoBehaviour {
@@ -312,7 +312,7 @@ public class LevelMenu : MonoBehaviour {
 		// 1000 it is about 266.7.
 		var buttonSpacing = (Screen.width- (arrowWidth*2))/3;
 		
-		// Not reset per world: world i uses styles 11+4i to 14+4i, so world 3 uses 23 to 26.
+		// Not reset per world: world i uses styles 11+5i to 15+5i, so world 3 uses 26 to 30.
 		var estilo_index = 11; // index del estilo que inicia los niveles.
 		
 		
