@@ -128,10 +128,10 @@ public class LevelManag : MonoBehaviour {
 
 			// A missing key reads as 0, so the first positive score on a level is saved as its
 			// best.
-			int lastPuntuation = PlayerPrefs.GetInt(Application.loadedLevelName + "_puntuation");
+			int bestPuntuation = PlayerPrefs.GetInt(Application.loadedLevelName + "_puntuation");
 			PlayerPrefs.SetInt("lastPuntuation", puntuation);
 				
-			if (lastPuntuation < puntuation) 
+			if (bestPuntuation < puntuation) 
 				PlayerPrefs.SetInt(Application.loadedLevelName + "_puntuation" , puntuation);
 
 			Vector2 boxSize = new Vector2(Screen.width*0.8f, Screen.height*1);
